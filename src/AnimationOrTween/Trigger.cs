@@ -1,0 +1,24 @@
+namespace AnimationOrTween
+{
+    /// <summary>
+    /// UI events that can start an animation or tween, with True and False variants for each state
+    /// change.
+    /// </summary>
+    public enum Trigger
+    {
+        OnClick,
+        OnHover,
+        OnPress,
+        OnHoverTrue,
+        OnHoverFalse,
+        OnPressTrue,
+        OnPressFalse,
+        OnActivate,
+        OnActivateTrue,
+        OnActivateFalse,
+        OnDoubleClick,
+        OnSelect,
+        OnSelectTrue,
+        OnSelectFalse,
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Two-state button flag: normal or active.
+/// </summary>
+public enum ButtonState
+{
+    Normal,
+    Actived,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Character poses or animation states.
+/// </summary>
+public enum CharacterState
+{
+  Hello,
+  MJ,
+  Stand,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Shader quality levels; explicit values rank Low as 0 and High as 2.
+/// </summary>
+public enum FShaderQualityType
+{
+  High = 2,
+  Medium = 1,
+  Low = 0,
+}

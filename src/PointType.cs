@@ -1,0 +1,9 @@
+/// <summary>
+/// Track point surface kinds.
+/// </summary>
+public enum PointType
+{
+  Normal,
+  Sand,
+  Cliff,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Which targets a prop hits.
+/// </summary>
+public enum PropAttackType
+{
+  Front,
+  FrontALL,
+  Player,
+  AroundCars,
+}
