@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Rank : MonoBehaviour {
+    public void Hide() {
+        gameObject.SetActiveRecursively(false);
+    }
+}

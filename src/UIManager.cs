@@ -1,0 +1,187 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows and hides the windows: one current window, two popup layers above it, and the back key
+/// for the topmost. Also holds the dialogue speaker's portrait and the tutorial's hooks.
+/// </summary>
+public class UIManager : MonoBehaviour {
+    public static UIManager Instance { get; private set; }
+
+    /// <summary>
+    /// Set in the scene, indexed by WindowName. A window that is missing (or was destroyed) is
+    /// loaded from the prefab "UI/" + its name when it is shown.
+    /// </summary>
+    public WindowBase[] windows = new WindowBase[(int)WindowName.WindowCount];
+    public UISprite dialogPeople;
+
+    public WindowName current = WindowName.NULL;
+    private WindowName popup1 = WindowName.NULL;
+    private WindowName popup2 = WindowName.NULL;
+
+    void Awake() {
+        Instance = this;
+    }
+
+    void Update() {
+        if (!Input.GetKeyDown(KeyCode.Escape)) return;
+        WindowName top = popup2 != WindowName.NULL ? popup2 : popup1 != WindowName.NULL ? popup1 : current;
+        WindowBase win = GetWindow(top);
+        if (win != null) win.OnEscape();
+    }
+
+    public WindowBase GetWindow(WindowName name) {
+        return name == WindowName.NULL ? null : windows[(int)name];
+    }
+
+    private WindowBase LoadWindow(WindowName name) {
+        WindowBase win = GetWindow(name);
+        GameObject prefab = Resources.Load("UI/" + name) as GameObject;
+        if (win == null && prefab != null) {
+            win = NGUITools.AddChild(gameObject, prefab).GetComponent<WindowBase>();
+            windows[(int)name] = win;
+        }
+        return win;
+    }
+
+    /// <summary>
+    /// A window that this scene does not hold is still recorded as the current one.
+    /// </summary>
+    public void JumpToNextWin(WindowName next) {
+        HideWindow(current);
+        WindowName pre = current;
+        current = next;
+        ShowWindow(next);
+        if (UI3dScene.Instance != null) UI3dScene.Instance.OnUIWinChange(pre, next);
+    }
+
+    public void ShowWindow(WindowName name) {
+        WindowBase win = LoadWindow(name);
+        if (win != null) win.Show();
+    }
+
+    public void HideWindow(WindowName name) {
+        WindowBase win = GetWindow(name);
+        if (win != null) win.Hide();
+    }
+
+    public void ShowPopup1(WindowName name) {
+        HideWindow(popup1);
+        popup1 = name;
+        ShowPopup(name, LayerName.Popup1Layer);
+    }
+
+    public void ShowPopup2(WindowName name) {
+        HideWindow(popup2);
+        popup2 = name;
+        ShowPopup(name, LayerName.Popup2Layer);
+    }
+
+    private void ShowPopup(WindowName name, string layer) {
+        WindowBase win = LoadWindow(name);
+        if (win == null) return;
+        win.gameObject.layer = LayerMask.NameToLayer(layer);
+        win.Show();
+    }
+
+    public void ClosePopup1() {
+        HideWindow(popup1);
+        popup1 = WindowName.NULL;
+    }
+
+    public void ClosePopup2() {
+        HideWindow(popup2);
+        popup2 = WindowName.NULL;
+    }
+
+    /// <summary>
+    /// Closes whichever popup layer the window is on.
+    /// </summary>
+    public void ClosePopup(WindowBase win) {
+        if (popup2 != WindowName.NULL && GetWindow(popup2) == win) ClosePopup2();
+        else ClosePopup1();
+    }
+
+    public void HideDialog() {
+        HideWindow(WindowName.DialogWin);
+    }
+
+    /// <summary>
+    /// Brings the dialogue back after a tutorial step, and with it the next step.
+    /// </summary>
+    public void ResumeDialog() {
+        ShowWindow(WindowName.DialogWin);
+    }
+
+    public void ShowDialogPeople(CharacterName character) {
+        dialogPeople.enabled = true;
+        dialogPeople.spriteName = character.ToString();
+    }
+
+    public void ChangeDialogPeople(CharacterName character) {
+        dialogPeople.spriteName = character.ToString();
+    }
+
+    public void HideDialogPeople() {
+        dialogPeople.enabled = false;
+    }
+
+    private GameUIWin GameUI {
+        get { return (GameUIWin)GetWindow(WindowName.GameUI); }
+    }
+
+    private CarUpdate CarUpdateWin {
+        get { return (CarUpdate)GetWindow(WindowName.CarUpdate); }
+    }
+
+    /// <summary>
+    /// Points at the brake; the dialogue goes on once the player presses it.
+    /// </summary>
+    public void TutorialShowBrake() {
+        GameUI.ShowArrow();
+        GameUI.RegisterBrakeListener(OnTutorialBrake);
+    }
+
+    private void OnTutorialBrake(GameObject go, bool pressed) {
+        if (!pressed) return;
+        GameUI.UnRegisterBrakeListener(OnTutorialBrake);
+        GameUI.HideArrow();
+        ResumeDialog();
+    }
+
+    public void TutorialShowStartProp() {
+        GameUI.ShowStartProps();
+        Invoke("ResumeDialog", 1f);
+    }
+
+    public void TutorialShowCar() {
+        JumpToNextWin(WindowName.CarData);
+        Invoke("ResumeDialog", 1f);
+    }
+
+    public void TutorialShowCarUpdate() {
+        GlobalData.carName = PlayerData.Car;
+        GlobalData.carUpdateType = CarUpadeteType.Acceleration;
+        ShowPopup1(WindowName.CarUpdate);
+        Invoke("ResumeDialog", 1f);
+    }
+
+    public void TutorialAddDrop() {
+        CarUpdateWin.SetFull();
+        Invoke("ResumeDialog", 1f);
+    }
+
+    /// <summary>
+    /// Lifts the level-up button onto the tutorial layer; the dialogue goes on once it is tapped.
+    /// </summary>
+    public void TutorialShowLevelUp() {
+        GameObject bt = CarUpdateWin.bt.gameObject;
+        bt.layer = LayerMask.NameToLayer(LayerName.TutorialLayer);
+        UIEventListener.Get(bt).onClick += OnTutorialLevelUp;
+    }
+
+    private void OnTutorialLevelUp(GameObject bt) {
+        UIEventListener.Get(bt).onClick -= OnTutorialLevelUp;
+        bt.layer = CarUpdateWin.gameObject.layer;
+        ResumeDialog();
+    }
+}
