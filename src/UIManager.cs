@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,8 +16,9 @@ public class UIManager : MonoBehaviour {
     public UISprite dialogPeople;
 
     public WindowName current = WindowName.NULL;
-    private WindowName popup1 = WindowName.NULL;
-    private WindowName popup2 = WindowName.NULL;
+    // Each popup layer is a stack: a popup opened over another returns to it when closed.
+    private List<WindowName> popups1 = new List<WindowName>();
+    private List<WindowName> popups2 = new List<WindowName>();
 
     void Awake() {
         Instance = this;
@@ -24,7 +26,7 @@ public class UIManager : MonoBehaviour {
 
     void Update() {
         if (!Input.GetKeyDown(KeyCode.Escape)) return;
-        WindowName top = popup2 != WindowName.NULL ? popup2 : popup1 != WindowName.NULL ? popup1 : current;
+        WindowName top = popups2.Count > 0 ? Top(popups2) : popups1.Count > 0 ? Top(popups1) : current;
         WindowBase win = GetWindow(top);
         if (win != null) win.OnEscape();
     }
@@ -64,19 +66,21 @@ public class UIManager : MonoBehaviour {
         if (win != null) win.Hide();
     }
 
+    private static WindowName Top(List<WindowName> popups) {
+        return popups[popups.Count - 1];
+    }
+
     public void ShowPopup1(WindowName name) {
-        HideWindow(popup1);
-        popup1 = name;
-        ShowPopup(name, LayerName.Popup1Layer);
+        ShowPopup(popups1, name, LayerName.Popup1Layer);
     }
 
     public void ShowPopup2(WindowName name) {
-        HideWindow(popup2);
-        popup2 = name;
-        ShowPopup(name, LayerName.Popup2Layer);
+        ShowPopup(popups2, name, LayerName.Popup2Layer);
     }
 
-    private void ShowPopup(WindowName name, string layer) {
+    private void ShowPopup(List<WindowName> popups, WindowName name, string layer) {
+        popups.Remove(name);
+        popups.Add(name);
         WindowBase win = LoadWindow(name);
         if (win == null) return;
         win.gameObject.layer = LayerMask.NameToLayer(layer);
@@ -84,20 +88,24 @@ public class UIManager : MonoBehaviour {
     }
 
     public void ClosePopup1() {
-        HideWindow(popup1);
-        popup1 = WindowName.NULL;
+        ClosePopup(popups1);
     }
 
     public void ClosePopup2() {
-        HideWindow(popup2);
-        popup2 = WindowName.NULL;
+        ClosePopup(popups2);
+    }
+
+    private void ClosePopup(List<WindowName> popups) {
+        if (popups.Count == 0) return;
+        HideWindow(Top(popups));
+        popups.RemoveAt(popups.Count - 1);
     }
 
     /// <summary>
     /// Closes whichever popup layer the window is on.
     /// </summary>
     public void ClosePopup(WindowBase win) {
-        if (popup2 != WindowName.NULL && GetWindow(popup2) == win) ClosePopup2();
+        if (popups2.Count > 0 && GetWindow(Top(popups2)) == win) ClosePopup2();
         else ClosePopup1();
     }
 

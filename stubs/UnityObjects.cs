@@ -103,10 +103,17 @@ namespace UnityEngine
             return Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
         }
 
-        /// <summary>Finds an active object by name.</summary>
+        /// <summary>Finds an active object by name; "a/b" finds the child b of an object a.</summary>
         public static GameObject Find(string name)
         {
-            return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            string[] path = name.Split('/');
+            foreach (GameObject g in Engine.objects.Where(g => g.name == path[0] && g.activeInHierarchy))
+            {
+                Transform t = g.transform;
+                for (int i = 1; i < path.Length && t != null; i++) t = t.FindChild(path[i]);
+                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            }
+            return null;
         }
 
         /// <summary>Calls the named method on every behaviour of an active object, disabled ones included.</summary>

@@ -151,7 +151,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying;
         public void Play() { isPlaying = clip != null; Debug.Log("audio: play " + (clip != null ? clip.name : "nothing")); }
-        public void PlayOneShot(AudioClip sound, float volume) { Debug.Log("audio: " + sound.name + " at " + volume); }
+        public AudioClip lastOneShot;
+        public void PlayOneShot(AudioClip sound, float volume) { lastOneShot = sound; }
     }
 
     public class Material { public Color color = Color.white; }
