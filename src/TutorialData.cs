@@ -21,7 +21,6 @@ public static class TutorialData {
         Line("Welcome to the races! I'm Suger, and I'll show you the ropes."),
         Line("First, choose how you want to steer."),
         new Step(TutorialShowType.ShowSteeringType),
-        Line("Good. Let's get your car moving!"),
         new Step(TutorialShowType.ShowCarMove),
         Line("Steer to stay on the road."),
         new Step(TutorialShowType.ShowSteer),
