@@ -35,8 +35,8 @@ public static class Program
                 Engine.Step(Frame);
             }
             catch (Exception e) { Console.WriteLine("error: " + e.Message); }
-            if (Application.isQuitting) { Console.WriteLine("the game has quit"); return; }
             Console.WriteLine(State());
+            if (Application.isQuitting) { Console.WriteLine("the game has quit"); return; }
         }
     }
 
@@ -94,6 +94,16 @@ public static class Program
         sb.AppendFormat("  [{0:0.00}s] coins {1}, gems {2}; window {3}", Time.time, PlayerData.Coin, PlayerData.Gem,
             UIManager.Instance != null ? UIManager.Instance.current.ToString() : "-");
         if (UIManager.Instance == null) return sb.ToString();
+        sb.Append("\n  scene:");
+        foreach (GameObject go in Engine.Roots().Where(g => g.name != "UI Root"))
+        {
+            sb.Append(" " + go.name);
+            if (go.GetComponent<Renderer>() != null) sb.Append(" " + go.GetComponent<Renderer>().material.color);
+            if (go.GetComponent<DragCar>() != null) sb.AppendFormat(" turned {0:0.0}", go.transform.localEulerAngles.y);
+            if (go.GetComponent<UIPanel>() != null) sb.AppendFormat(" clip {0:0.0}", go.GetComponent<UIPanel>().clipOffset.x);
+            if (go.GetComponent<UIButton>() != null && !go.GetComponent<UIButton>().enabled) sb.Append("[off]");
+            sb.Append(";");
+        }
         if (UIManager.Instance.dialogPeople.enabled) sb.Append("; speaker " + UIManager.Instance.dialogPeople.spriteName);
         foreach (WindowBase win in UIManager.Instance.windows.Where(x => x != null && x.gameObject.activeInHierarchy))
         {

@@ -88,8 +88,8 @@ public static class Scenes
         Button(g, "Close", "Close");
 
         ExitWin exit = Win<ExitWin>(ui, WindowName.ExitWin);
-        exit.upObj = new GameObject("Up").transform;
-        exit.lowerObj = new GameObject("Lower").transform;
+        exit.upObj = Add<UIPanel>(exit.gameObject, "Up").transform;
+        exit.lowerObj = Add<UIPanel>(exit.gameObject, "Lower").transform;
         Label(exit.gameObject, "Question", "Quit the game?");
         Button(exit.gameObject, "Yes", "YesBtOnClick");
         Button(exit.gameObject, "No", "NoBtOnClick");
@@ -113,11 +113,15 @@ public static class Scenes
     {
         ui.current = WindowName.MainWin;
         Add<UI3dScene>(root, "UI3dScene");
-        Add<DragCar>(root, "CarStage");
-        Add<ShowLoading>(root, "Loading").gameObject.AddComponent<UIPanel>();
-        Button(root, "Enter", null).gameObject.AddComponent<EnableInAWhile>();
-        Add<EventTester>(root, "EventTester");
-        Add<DestoryOnDisable>(root, "DestroyOnQuit");
+        new GameObject("CarStage").AddComponent<DragCar>();
+        GameObject loading = new GameObject("Loading");
+        loading.AddComponent<UIPanel>();
+        loading.AddComponent<ShowLoading>();
+        GameObject enter = new GameObject("Enter");
+        enter.AddComponent<UIButton>();
+        enter.AddComponent<EnableInAWhile>();
+        new GameObject("EventTester").AddComponent<EventTester>();
+        new GameObject("DestroyOnQuit").AddComponent<DestoryOnDisable>();
         if (GameObject.Find("AndroidCallUnity") != null) return;
         // The ads controller is kept across scene loads, so the menu builds it once.
         Object.DontDestroyOnLoad(new GameObject("AndroidCallUnity"));

@@ -41,6 +41,9 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
+        /// <summary>Host side: the objects at the top of the scene, in the order they were made.</summary>
+        public static List<GameObject> Roots() { return objects.Where(g => g.transform.parent == null).ToList(); }
+
         /// <summary>The back key (or any key) is down during the next frame.</summary>
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
