@@ -25,7 +25,10 @@ public class GameManager : MonoBehaviour {
         Time.timeScale = 1;
         UIManager.Instance.JumpToNextWin(WindowName.GameUI);
         GameUI.InitData();
-        if (!ShowDialog(false)) {
+        if (ShowDialog(false)) {
+            GameUI.HideStartProps();
+        }
+        else {
             GameUI.ShowStartProps();
         }
     }
