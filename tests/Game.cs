@@ -8,19 +8,21 @@ static class G
 {
     public const float Frame = 0.05f;
 
-    public static void Menu() { Start(Scenes.Menu); }
+    public static void Menu() { Start(Scenes.Menu, null); }
 
-    public static void Race(int level)
+    /// <summary>Starts a level; prepare runs on the fresh saves before the level starts.</summary>
+    public static void Race(int level, System.Action prepare = null)
     {
         GlobalData.SelectedLevel = level;
-        Start(Singleton<GameData>.Instance.GetLevelScene(level));
+        Start(Singleton<GameData>.Instance.GetLevelScene(level), prepare);
     }
 
-    static void Start(string scene)
+    static void Start(string scene, System.Action prepare)
     {
         GlobalData.gameType = GameType.Racing;
         GlobalData.IsInTutorial = false;
         Scenes.Start(scene);
+        if (prepare != null) prepare();
         Engine.Step(Frame);
     }
 
