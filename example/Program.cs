@@ -55,8 +55,8 @@ public static class Program
                 return true;
             case "back": Engine.PressKey(KeyCode.Escape); return true;
             case "wait": Engine.Run(float.Parse(w[1]), Frame); return true;
-            case "level": Scenes.LoadLevel(int.Parse(w[1])); return true;
-            case "menu": Application.LoadLevel(Scenes.Menu); return true;
+            case "level": Scenes.LoadLevel(int.Parse(w[1])); Engine.Step(Frame); return true;
+            case "menu": Application.LoadLevel(Scenes.Menu); Engine.Step(Frame); return true;
             case "popup": UIManager.Instance.ShowPopup1(Parse<WindowName>(w[1])); return true;
             case "jump": UIManager.Instance.JumpToNextWin(Parse<WindowName>(w[1])); return true;
             case "car":
