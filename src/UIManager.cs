@@ -37,11 +37,11 @@ public class UIManager : MonoBehaviour {
 
     private WindowBase LoadWindow(WindowName name) {
         WindowBase win = GetWindow(name);
+        if (win != null || name == WindowName.NULL) return win;
         GameObject prefab = Resources.Load("UI/" + name) as GameObject;
-        if (win == null && prefab != null) {
-            win = NGUITools.AddChild(gameObject, prefab).GetComponent<WindowBase>();
-            windows[(int)name] = win;
-        }
+        if (prefab == null) return null;
+        win = NGUITools.AddChild(gameObject, prefab).GetComponent<WindowBase>();
+        windows[(int)name] = win;
         return win;
     }
 

@@ -67,7 +67,7 @@ namespace UnityEngine
 
             foreach (Timer t in invokes.Where(t => t.due <= Time.time).ToList())
             {
-                if (t.repeat >= 0) t.due += Math.Max(t.repeat, frame); else invokes.Remove(t);
+                if (t.repeat >= 0 && t.owner) t.due += Math.Max(t.repeat, frame); else invokes.Remove(t);
                 if (t.owner) Call(t.owner, t.method);
             }
             foreach (Routine r in routines.Where(r => !r.endOfFrame && r.due <= Time.time).ToList()) Advance(r);
