@@ -190,7 +190,7 @@ public class RaceDisplayTests
     [Fact]
     public void PauseOnlyDuringTheRaceAndOutsideTheTutorial()
     {
-        GameUIWin ui = Start();
+        Start();
         GlobalData.IsInTutorial = true;
         G.Back();
         GlobalData.IsInTutorial = false;
@@ -208,7 +208,7 @@ public class RaceDisplayTests
         Engine.Step(G.Frame);
         G.Back();
         Assert.Equal(1f, Time.timeScale);
-        ui = Start();
+        Start();
         YAdsController.VidioAction(0);
         Assert.Equal(0f, Time.timeScale);
     }
