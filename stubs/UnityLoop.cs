@@ -166,7 +166,7 @@ namespace UnityEngine
             clone.transform.localPosition = source.transform.localPosition;
             clone.transform.localEulerAngles = source.transform.localEulerAngles;
             clone.transform.localScale = source.transform.localScale;
-            if (parent != null) { parent.children.Add(clone.transform); SetParentField(clone.transform, parent); }
+            if (parent != null) { parent.children.Add(clone.transform); clone.transform.parentTransform = parent; }
             foreach (Component c in source.components.Where(c => !(c is Transform)))
             {
                 var copy = (Component)c.Copy();
@@ -178,11 +178,6 @@ namespace UnityEngine
             }
             foreach (Transform child in source.transform.children) CloneTree(child.gameObject, clone.transform, map);
             return clone;
-        }
-
-        static void SetParentField(Transform t, Transform parent)
-        {
-            typeof(Transform).GetField("parentTransform", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent);
         }
 
         /// <summary>Points a cloned component's references into the prefab at the matching clones.</summary>

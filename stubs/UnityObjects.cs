@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -181,7 +180,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Transform parentTransform;
+        internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localEulerAngles;
