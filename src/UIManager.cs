@@ -46,9 +46,12 @@ public class UIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// A window that this scene does not hold is still recorded as the current one.
+    /// A window that this scene does not hold is still recorded as the current one. The open
+    /// popups of both layers are closed first, the top first.
     /// </summary>
     public void JumpToNextWin(WindowName next) {
+        while (popups2.Count > 0) ClosePopup2();
+        while (popups1.Count > 0) ClosePopup1();
         HideWindow(current);
         WindowName pre = current;
         current = next;

@@ -94,6 +94,11 @@ public class CarUpdateTests
         G.Tap("Find");
         Assert.Equal(WindowName.LevelInfoWin, UIManager.Instance.current);
         Assert.Equal(0, GlobalData.SelectedLevel);
+        Assert.False(G.Shown(WindowName.CarUpdate) || G.Shown(WindowName.TurnTableWin));
+        // The back key reaches the current window (LevelInfoWin, not in this scene), not a popup.
+        UIManager.Instance.ShowWindow(WindowName.CarUpdate);
+        G.Back();
+        Assert.True(G.Shown(WindowName.CarUpdate));
     }
 }
 
