@@ -256,7 +256,7 @@ public class CarUpdate : WindowBase {
     }
 
     public void TurnTable() {
-        UIManager.Instance.JumpToNextWin(WindowName.MainWin);
+        UIManager.Instance.ShowPopup1(WindowName.TurnTableWin);
     }
 
     public void CoinOnclick() {

@@ -190,7 +190,7 @@ public class DialogWin : WindowBase {
 
         // Only line steps keep the box open; any other step shrinks it and hides the portrait.
         if (this.showing) {
-            if (type != TutorialShowType.ShowLine && type != TutorialShowType.ShowBossLine && type != TutorialShowType.ShowNormalLine) {
+            if (type != TutorialShowType.ShowLine && type != TutorialShowType.ShowBossLine && type != TutorialShowType.ShowBigBossLine && type != TutorialShowType.ShowNormalLine) {
                 this.BackScale();
                 UIManager.Instance.HideDialogPeople();
             }

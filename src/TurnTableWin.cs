@@ -121,6 +121,8 @@ public class TurnTableWin : WindowBase
 			{
 				turnTableItem[i].num=nums[i];
 			}
+			// Redraws the slot, so an owned car turns back into 500 gems on every show.
+			turnTableItem[i].Start();
 		}
 	}
 	

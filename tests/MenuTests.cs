@@ -88,6 +88,9 @@ public class CarUpdateTests
         G.Tap("Find");
         Assert.True(G.Shown(WindowName.TurnTableWin));
         G.Back();
+        G.Tap("TurnTable");
+        Assert.True(G.Shown(WindowName.CarUpdate) && G.Shown(WindowName.TurnTableWin));
+        G.Back();
 
         G.Tap("PartSlot");
         Assert.Equal("关卡\n1-1", G.Text("FindPlace"));
@@ -170,6 +173,10 @@ public class TurnTableTests
         Assert.Equal(GameItem.Gems, tt.turnTableItem[13].gameitem);
         Assert.Equal("x500", tt.turnTableItem[13].label.text);
         Assert.Equal("DiamondReward", tt.turnTableItem[13].icon.spriteName);
+        tt.Close();
+        Open();
+        Assert.Equal(GameItem.Gems, tt.turnTableItem[13].gameitem);
+        Assert.Equal(500, tt.turnTableItem[13].num);
     }
 }
 

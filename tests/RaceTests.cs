@@ -73,6 +73,7 @@ public class DialogTests
 
         Engine.Run(1);
         Assert.Equal("Shylock", UIManager.Instance.dialogPeople.spriteName);
+        Assert.True(UIManager.Instance.dialogPeople.enabled);
         G.Tap("Next");
         Assert.Equal("Suger", UIManager.Instance.dialogPeople.spriteName);
         G.Tap("Next");
