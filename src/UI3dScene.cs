@@ -23,13 +23,14 @@ public class UI3dScene : MonoBehaviour
 	
 	void Awake()
 	{
-		// A second instance destroys itself, but Awake still goes on to load the main scene below.
+		// A second instance destroys itself and loads nothing.
 		if(Instance==null)
 			Instance=this;
 		else
 		{
 			Debug.LogError("Too many UI3dScene!");
 			Destroy(gameObject);
+			return;
 		}
 		if(mainUI==null)
 			mainUI=new MainUI3d();

@@ -173,8 +173,8 @@ public class YAdsController : MonoBehaviour
     public void AndroidSdkResult(string result)
     {
         Debug.LogError(result + "返回值");
-        // Any result containing "success" fires both pending callbacks, whichever video type was
-        // shown.
+        // Any result containing "success" fires the pending callbacks; ShowVideo has dropped those
+        // of the other video types.
         if (result.Contains("success"))
         {
             if (LiftAction != null)
@@ -278,6 +278,9 @@ public class YAdsController : MonoBehaviour
     public static void ShowVideo(int type, string desc)
     {
         Debug.LogError("YAdsController ShowVideo" + type + " " + desc);
+        // A reward left pending by an earlier video of another type is not paid for this one.
+        if (type != 1) LiftAction = null;
+        if (type != 2) CoinAction = null;
         AndroidJavaObject jj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jj.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showRewardVideo", new object[] {type, desc});
@@ -343,8 +346,8 @@ public class YAdsController : MonoBehaviour
     /// </summary>
     public static bool Rate(int rate)
     {
-        // Random.Range(0, 100) returns 0 to 99, so 100 always passes, 0 passes one time in 100,
-        // and 50 passes 51 times in 100.
-        return rate >= UnityEngine.Random.Range(0, 100);
+        // Random.Range(0, 100) returns 0 to 99, so 100 always passes, 0 never does, and 50 passes
+        // 50 times in 100.
+        return rate > UnityEngine.Random.Range(0, 100);
     }
 }

@@ -39,12 +39,11 @@ public class AdsTests
     }
 
     [Fact]
-    public void OddsOfHundredAlwaysShowAndOfZeroAboutOnceInAHundred()
+    public void OddsOfHundredAlwaysShowAndOfZeroNever()
     {
         G.Menu();
         Assert.True(Enumerable.Range(0, 1000).All(i => YAdsController.Rate(100)));
-        int zero = Enumerable.Range(0, 1000).Count(i => YAdsController.Rate(0));
-        Assert.InRange(zero, 1, 30);
+        Assert.DoesNotContain(Enumerable.Range(0, 1000), i => YAdsController.Rate(0));
 
         YAdsController.ShowInsert(1, "odds 100");
         YAdsController.ShowFullVideo(3, "odds 100");
