@@ -286,15 +286,16 @@ class SpecCar
 	
 	public CarName ShowRightCar()
 	{
-		// Cycles through six cars; right of 5 wraps to 0, left of 0 wraps to 5 via the +6.
-		CarName tcn = (CarName)((((int)carName)+1)%6);
+		// Cycles through the cars; right of the last wraps to the first, left of the first wraps to
+		// the last via the +Count.
+		CarName tcn = (CarName)((((int)carName)+1)%(int)CarName.Count);
 		Load(tcn);
 		return tcn;
 	}
 	
 	public CarName ShowLeftCar()
 	{
-		CarName tcn = (CarName)((((int)carName)+6-1)%6);
+		CarName tcn = (CarName)((((int)carName)+(int)CarName.Count-1)%(int)CarName.Count);
 		Load(tcn);
 		return tcn;
 	}
