@@ -120,13 +120,9 @@ public class CarUpdate : WindowBase {
     public void SetFull() {
         int level = PlayerData.GetCarLv(carName, type);
 
-        int needNum = Singleton<GameData>.Instance.GetCarProp(carName, level);
+        PlayerData.SetDropNum((int)carName + 1, Singleton<GameData>.Instance.GetCarProp(carName, level));
 
-        PlayerData.SetDropNum((int)carName + 1, needNum);
-
-        needNum = Singleton<GameData>.Instance.GetCarCommonProp(carName, level);
-
-        PlayerData.SetDropNum(7, needNum);
+        PlayerData.SetDropNum(7, Singleton<GameData>.Instance.GetCarCommonProp(carName, level));
 
         ShowItemInfo();
     }
@@ -152,22 +148,22 @@ public class CarUpdate : WindowBase {
                 // dropData[6] describes drop id 7 and dropData[carName] describes drop carName+1,
                 // so each dropData index is the drop id minus one; dropout looks one-based, hence
                 // the -1.
-                int dropDrop7 = Singleton<GameData>.Instance.dropData[6].dropout - 1;
-                if (PlayerData.IsLevelLocked(dropDrop7)) {
+                int drop7Level = Singleton<GameData>.Instance.dropData[6].dropout - 1;
+                if (PlayerData.IsLevelLocked(drop7Level)) {
                     UIManager.Instance.ShowPopup1(WindowName.TurnTableWin);
                     return;
                 }
 
-                GlobalData.SelectedLevel = dropDrop7;
+                GlobalData.SelectedLevel = drop7Level;
                 UIManager.Instance.JumpToNextWin(WindowName.LevelInfoWin);
                 break;
             case 2:
-                int dropSpecDrop = Singleton<GameData>.Instance.dropData[(int)carName].dropout - 1;
-                if (PlayerData.IsLevelLocked(dropSpecDrop)) {
+                int specDropLevel = Singleton<GameData>.Instance.dropData[(int)carName].dropout - 1;
+                if (PlayerData.IsLevelLocked(specDropLevel)) {
                     UIManager.Instance.ShowPopup1(WindowName.TurnTableWin);
                     return;
                 }
-                GlobalData.SelectedLevel = dropSpecDrop;
+                GlobalData.SelectedLevel = specDropLevel;
                 UIManager.Instance.JumpToNextWin(WindowName.LevelInfoWin);
                 break;
         }
@@ -238,14 +234,10 @@ public class CarUpdate : WindowBase {
         }
 
         //扣除通用部件
-        int needNum = Singleton<GameData>.Instance.GetCarCommonProp(carName, level);
-
-        PlayerData.AddDrop(7, -needNum);
+        PlayerData.AddDrop(7, -Singleton<GameData>.Instance.GetCarCommonProp(carName, level));
 
         //---------扣除物品-------
-        needNum = Singleton<GameData>.Instance.GetCarProp(carName, level);
-
-        PlayerData.AddDrop((int)carName + 1, -needNum);
+        PlayerData.AddDrop((int)carName + 1, -Singleton<GameData>.Instance.GetCarProp(carName, level));
 
         //----------升级-----------
         PlayerData.AddCarLv(carName, type);
