@@ -115,8 +115,7 @@ public class DialogWin : WindowBase {
                 ActiveAnimation.Play(dialogContent.animation, "Button", AnimationOrTween.Direction.Forward);
                 break;
             case TutorialShowType.ShowSteeringType:
-                Object o2 = Resources.Load("UI/SteerType");
-                NGUITools.AddChild(this.gameObject, (GameObject)o2);
+                NGUITools.AddChild(this.gameObject, (GameObject)Resources.Load("UI/SteerType"));
                 this.bgButton.enabled = false;
                 break;
             case TutorialShowType.ShowCarMove:
@@ -125,13 +124,11 @@ public class DialogWin : WindowBase {
                 break;
             case TutorialShowType.ShowSteer:
                 if (PlayerData.controlType == ControlType.Acceleration) {
-                    Object o = Resources.Load("UI/SteerAcc");
-                    this.steerAccGObj = NGUITools.AddChild(this.gameObject, (GameObject)o);
+                    this.steerAccGObj = NGUITools.AddChild(this.gameObject, (GameObject)Resources.Load("UI/SteerAcc"));
                     this.bgButton.enabled = false;
                 }
                 else if (PlayerData.controlType == ControlType.Touch) {
-                    Object o1 = Resources.Load("UI/SteerTouch");
-                    NGUITools.AddChild(this.gameObject, (GameObject)o1);
+                    NGUITools.AddChild(this.gameObject, (GameObject)Resources.Load("UI/SteerTouch"));
                     this.bgButton.enabled = false;
                 }
 
