@@ -63,7 +63,7 @@ public class GameUIWin : WindowBase {
         YAdsController.VidioAction += VidioReward;
         // Refreshes about 7.7 times a second rather than every frame.
         InvokeRepeating("UpdateUI", 0, 0.13f);
-        RegisterSkillListener(new UIEventListener.VoidDelegate(HasUseSkill));
+        RegisterSkillListener(HasUseSkill);
     }
 
     void OnEnable() {
@@ -115,8 +115,7 @@ public class GameUIWin : WindowBase {
             this.SetRank(currentRank);
         }
 
-        int playerNumber = CarsManager.Instance.carsNumber;
-        this.players.text = playerNumber.ToString();
+        this.players.text = CarsManager.Instance.carsNumber.ToString();
     }
 
     public void ShowStartProps() {
@@ -131,9 +130,7 @@ public class GameUIWin : WindowBase {
     }
 
     public void SetSkill() {
-        CharacterName c = PlayerData.character;
-
-        PropType prop = Singleton<GameData>.Instance.GetCharacterProp(c);
+        PropType prop = Singleton<GameData>.Instance.GetCharacterProp(PlayerData.character);
         this.skillIcon.spriteName = GameData.GetPropSpriteName(prop);
     }
 
@@ -314,8 +311,7 @@ public class GameUIWin : WindowBase {
 
     public override void Show() {
         gameObject.SetActiveRecursively(true);
-        GameType type = GlobalData.gameType;
-        switch (type) {
+        switch (GlobalData.gameType) {
             case GameType.Racing:
                 break;
             case GameType.Timing:

@@ -16,8 +16,7 @@ public class ShowRank : MonoBehaviour
 		if(!GameManager.Instance.startRacing)
 			return;
 		
-		GameObject tc = CarsManager.Instance.GetUserCar();
-		lable.text="rank: "+CarsManager.Instance.GetRank(tc);
+		lable.text="rank: "+CarsManager.Instance.GetRank(CarsManager.Instance.GetUserCar());
 		
 
 	}
