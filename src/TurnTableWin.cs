@@ -8,7 +8,7 @@ using System.Collections;
 public class TurnTableWin : WindowBase 
 {
 	public TurnTableItem[] turnTableItem;
-	Transform[] ts;
+	Transform[] itemTransforms;
 	int idx;
 	public ShowLights lights;
 	public Transform select;
@@ -86,10 +86,10 @@ public class TurnTableWin : WindowBase
 	
 	public void Awake()
 	{
-		ts = new Transform[turnTableItem.Length];
+		itemTransforms = new Transform[turnTableItem.Length];
 		for(int i=0; i<turnTableItem.Length; i++)
 		{
-			ts[i] = turnTableItem[i].transform;
+			itemTransforms[i] = turnTableItem[i].transform;
 		}
 	}
 	
@@ -101,11 +101,11 @@ public class TurnTableWin : WindowBase
 	{
 		gameObject.SetActiveRecursively(true);
 		InitData();
-		TweenScale ts = GetComponentInChildren<TweenScale>();
-		if(ts)
+		TweenScale scale = GetComponentInChildren<TweenScale>();
+		if(scale)
 		{
-			ts.ResetToBeginning();
-			ts.PlayForward();
+			scale.ResetToBeginning();
+			scale.PlayForward();
 		}
 		
 		for(int i=0; i<gameItems.Length; i++)
@@ -133,7 +133,7 @@ public class TurnTableWin : WindowBase
 		getOne=false;
 		interval=0.5f;
 		// idx keeps its value between spins, so the highlight restarts where it last stopped.
-		select.position=ts[idx].position;
+		select.position=itemTransforms[idx].position;
 		lights.SetLightSpeed(ShowLights.ShineSpeed.Slow);
 		buyBt.isEnabled=true;
 		turntableBuyBt.Show();
@@ -253,8 +253,8 @@ public class TurnTableWin : WindowBase
 			// The tick sound plays only during a paid spin.
 			if(!buyBt.isEnabled)
 				AudioManager.Instance.GetCoin();
-			idx = (idx+1)%ts.Length;
-			select.transform.position=ts[idx].position;
+			idx = (idx+1)%itemTransforms.Length;
+			select.transform.position=itemTransforms[idx].position;
 		}
 	}
 	
