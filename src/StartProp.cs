@@ -40,7 +40,7 @@ public class StartProp : MonoBehaviour
 		else
 		{
 			bgLight.enabled=true;
-			startPropIcon.color = new Color(1f,1f,1f,1f);
+			startPropIcon.color = Color.white;
 		}
 	}
 	
