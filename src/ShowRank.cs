@@ -16,7 +16,7 @@ public class ShowRank : MonoBehaviour
 		if(!GameManager.Instance.startRacing)
 			return;
 		
-		lable.text="rank: "+CarsManager.Instance.GetRank(CarsManager.Instance.GetUserCar());
+		lable.text="rank: "+CarsManager.Instance.GetPlayerRank();
 		
 
 	}
